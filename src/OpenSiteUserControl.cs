@@ -97,7 +97,11 @@ namespace SharePointSecurityLinkChecker
         private bool IsCustomCredentials
         {
             get { return _customCredentialsRadioButton.IsChecked; }
-            set { _customCredentialsRadioButton.IsChecked = value; }
+            set
+            {
+                _customCredentialsRadioButton.IsChecked = value;
+                _credentialsCurrentUserRadioButton.IsChecked = !value;
+            }
         }
 
         private string Password
