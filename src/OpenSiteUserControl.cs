@@ -85,11 +85,11 @@ namespace SharePointSecurityLinkChecker
                 // apart.
                 if (_isClientConnection != true)
                 {
-                    _radDropDownList1.SelectedText = "Object Model Connection";
+                    _radDropDownList1.SelectedIndex = _radDropDownList1.FindStringExact("Object Model Connection");
                 }
                 if (_isClientConnection)
                 {
-                    _radDropDownList1.SelectedText = "SharePoint Web Services Connection";
+                    _radDropDownList1.SelectedIndex = _radDropDownList1.FindStringExact("SharePoint Web Services Connection");
                 }
             }
         }
@@ -378,13 +378,13 @@ namespace SharePointSecurityLinkChecker
         {
             // An object model connection forces the current user's credentials and locks the
             // custom option; web services only unlocks that option without choosing it.
-            if (_radDropDownList1.SelectedText == "Object Model Connection")
+            if (_radDropDownList1.SelectedIndex == _radDropDownList1.FindStringExact("Object Model Connection"))
             {
                 _isClientConnection = false;
                 _credentialsCurrentUserRadioButton.ToggleState = ToggleState.On;
                 _customCredentialsRadioButton.Enabled = false;
             }
-            if (_radDropDownList1.SelectedText == "SharePoint Web Services Connection")
+            if (_radDropDownList1.SelectedIndex == _radDropDownList1.FindStringExact("SharePoint Web Services Connection"))
             {
                 _isClientConnection = true;
                 _customCredentialsRadioButton.Enabled = true;

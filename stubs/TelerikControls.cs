@@ -106,12 +106,6 @@ namespace Telerik.WinControls.UI
 
         public bool ShowImageInEditorArea { get; set; }
 
-        public new string SelectedText
-        {
-            get { return SelectedItem == null ? string.Empty : SelectedItem.ToString(); }
-            set { SelectedIndex = FindStringExact(value); }
-        }
-
         public void BeginInit() { SuspendLayout(); }
 
         public void EndInit() { ResumeLayout(); }

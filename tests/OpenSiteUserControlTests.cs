@@ -21,7 +21,13 @@ namespace OpenSiteUserControlTests
         private void Fill(string uri, string connection)
         {
             Child<RadTextBox>("_uriTextBox").Text = uri;
-            Child<RadDropDownList>("_radDropDownList1").SelectedText = connection;
+            Pick(connection);
+        }
+
+        private void Pick(string connection)
+        {
+            var list = Child<RadDropDownList>("_radDropDownList1");
+            list.SelectedIndex = list.FindStringExact(connection);
         }
 
         private void FillCustomCredentials()
@@ -110,8 +116,9 @@ namespace OpenSiteUserControlTests
             };
 
             Assert.Equal("http://extranet/sites/sales", Child<RadTextBox>("_uriTextBox").Text);
-            Assert.Equal("SharePoint Web Services Connection", Child<RadDropDownList>("_radDropDownList1").SelectedText);
+            Assert.Equal("SharePoint Web Services Connection", Child<RadDropDownList>("_radDropDownList1").Text);
             Assert.True(Child<RadRadioButton>("_customCredentialsRadioButton").IsChecked);
+            Assert.True(Child<RadRadioButton>("_customCredentialsRadioButton").Enabled);
             Assert.False(Child<RadRadioButton>("_credentialsCurrentUserRadioButton").IsChecked);
             AssertBoxes(true, "bob", "pw", "EXT");
             _control.Connect();
@@ -126,6 +133,11 @@ namespace OpenSiteUserControlTests
 
             Assert.True(Child<RadRadioButton>("_credentialsCurrentUserRadioButton").IsChecked);
             AssertBoxes(false, "", "", "");
+
+            _control.SiteInfo = new QueryInfo { IsClientConnection = false };
+
+            Assert.Equal("Object Model Connection", Child<RadDropDownList>("_radDropDownList1").Text);
+            Assert.False(Child<RadRadioButton>("_customCredentialsRadioButton").Enabled);
         }
 
         [Fact]
@@ -133,7 +145,7 @@ namespace OpenSiteUserControlTests
         {
             FillCustomCredentials();
 
-            Child<RadDropDownList>("_radDropDownList1").SelectedText = "Object Model Connection";
+            Pick("Object Model Connection");
 
             Assert.True(Child<RadRadioButton>("_credentialsCurrentUserRadioButton").IsChecked);
             Assert.False(Child<RadRadioButton>("_customCredentialsRadioButton").Enabled);
