@@ -25,8 +25,8 @@ namespace SharePointSecurityLinkChecker
         private bool _hasCustomCredentials;
         private RadLabel _passwordLabel;
         private RadTextBox _passwordTextBox;
-        private RadDropDownList _radDropDownList1;
-        private RadLabel _radLabel1;
+        private RadDropDownList _connectionTypeDropDownList;
+        private RadLabel _connectionTypeLabel;
 
         private QueryInfo _siteInfo;
         private RadLabel _uriLabel;
@@ -81,15 +81,15 @@ namespace SharePointSecurityLinkChecker
             {
                 _isClientConnection = value;
                 // These two strings must match the drop-down item texts and the comparisons in
-                // radDropDownList1_SelectedIndexChanged, or the selection and this flag drift
+                // connectionTypeDropDownList_SelectedIndexChanged, or the selection and this flag drift
                 // apart.
                 if (_isClientConnection != true)
                 {
-                    _radDropDownList1.SelectedIndex = _radDropDownList1.FindStringExact("Object Model Connection");
+                    _connectionTypeDropDownList.SelectedIndex = _connectionTypeDropDownList.FindStringExact("Object Model Connection");
                 }
                 if (_isClientConnection)
                 {
-                    _radDropDownList1.SelectedIndex = _radDropDownList1.FindStringExact("SharePoint Web Services Connection");
+                    _connectionTypeDropDownList.SelectedIndex = _connectionTypeDropDownList.FindStringExact("SharePoint Web Services Connection");
                 }
             }
         }
@@ -201,8 +201,8 @@ namespace SharePointSecurityLinkChecker
             this._domainLabel = new Telerik.WinControls.UI.RadLabel();
             this._userNameLabel = new Telerik.WinControls.UI.RadLabel();
             this._passwordLabel = new Telerik.WinControls.UI.RadLabel();
-            this._radDropDownList1 = new Telerik.WinControls.UI.RadDropDownList();
-            this._radLabel1 = new Telerik.WinControls.UI.RadLabel();
+            this._connectionTypeDropDownList = new Telerik.WinControls.UI.RadDropDownList();
+            this._connectionTypeLabel = new Telerik.WinControls.UI.RadLabel();
             ((System.ComponentModel.ISupportInitialize)(this._uriLabel)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this._uriTextBox)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this._domainTextBox)).BeginInit();
@@ -213,8 +213,8 @@ namespace SharePointSecurityLinkChecker
             ((System.ComponentModel.ISupportInitialize)(this._domainLabel)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this._userNameLabel)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this._passwordLabel)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this._radDropDownList1)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this._radLabel1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this._connectionTypeDropDownList)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this._connectionTypeLabel)).BeginInit();
             this.SuspendLayout();
             // 
             // _uriLabel
@@ -314,36 +314,36 @@ namespace SharePointSecurityLinkChecker
             this._passwordLabel.TabIndex = 10;
             this._passwordLabel.Text = "Password:";
             // 
-            // _radDropDownList1
+            // _connectionTypeDropDownList
             // 
-            this._radDropDownList1.DropDownAnimationEnabled = true;
+            this._connectionTypeDropDownList.DropDownAnimationEnabled = true;
             radListDataItem3.Text = "Object Model Connection";
             radListDataItem3.TextWrap = true;
             radListDataItem4.Text = "SharePoint Web Services Connection";
             radListDataItem4.TextWrap = true;
-            this._radDropDownList1.Items.Add(radListDataItem3);
-            this._radDropDownList1.Items.Add(radListDataItem4);
-            this._radDropDownList1.Location = new System.Drawing.Point(11, 80);
-            this._radDropDownList1.Name = "_radDropDownList1";
-            this._radDropDownList1.ShowImageInEditorArea = true;
-            this._radDropDownList1.Size = new System.Drawing.Size(232, 20);
-            this._radDropDownList1.TabIndex = 14;
-            this._radDropDownList1.SelectedIndexChanged += new Telerik.WinControls.UI.Data.PositionChangedEventHandler(this.radDropDownList1_SelectedIndexChanged);
+            this._connectionTypeDropDownList.Items.Add(radListDataItem3);
+            this._connectionTypeDropDownList.Items.Add(radListDataItem4);
+            this._connectionTypeDropDownList.Location = new System.Drawing.Point(11, 80);
+            this._connectionTypeDropDownList.Name = "_connectionTypeDropDownList";
+            this._connectionTypeDropDownList.ShowImageInEditorArea = true;
+            this._connectionTypeDropDownList.Size = new System.Drawing.Size(232, 20);
+            this._connectionTypeDropDownList.TabIndex = 14;
+            this._connectionTypeDropDownList.SelectedIndexChanged += new Telerik.WinControls.UI.Data.PositionChangedEventHandler(this.connectionTypeDropDownList_SelectedIndexChanged);
             // 
-            // _radLabel1
+            // _connectionTypeLabel
             // 
-            this._radLabel1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            this._connectionTypeLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this._radLabel1.Location = new System.Drawing.Point(11, 58);
-            this._radLabel1.Name = "_radLabel1";
-            this._radLabel1.Size = new System.Drawing.Size(137, 16);
-            this._radLabel1.TabIndex = 1;
-            this._radLabel1.Text = "Choose Connection Type:";
+            this._connectionTypeLabel.Location = new System.Drawing.Point(11, 58);
+            this._connectionTypeLabel.Name = "_connectionTypeLabel";
+            this._connectionTypeLabel.Size = new System.Drawing.Size(137, 16);
+            this._connectionTypeLabel.TabIndex = 1;
+            this._connectionTypeLabel.Text = "Choose Connection Type:";
             // 
             // OpenSiteUserControl
             // 
-            this.Controls.Add(this._radLabel1);
-            this.Controls.Add(this._radDropDownList1);
+            this.Controls.Add(this._connectionTypeLabel);
+            this.Controls.Add(this._connectionTypeDropDownList);
             this.Controls.Add(this._domainTextBox);
             this.Controls.Add(this._uriTextBox);
             this.Controls.Add(this._passwordTextBox);
@@ -367,24 +367,24 @@ namespace SharePointSecurityLinkChecker
             ((System.ComponentModel.ISupportInitialize)(this._domainLabel)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._userNameLabel)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._passwordLabel)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this._radDropDownList1)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this._radLabel1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this._connectionTypeDropDownList)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this._connectionTypeLabel)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 
         }
 
-        private void radDropDownList1_SelectedIndexChanged(object sender, PositionChangedEventArgs e)
+        private void connectionTypeDropDownList_SelectedIndexChanged(object sender, PositionChangedEventArgs e)
         {
             // An object model connection forces the current user's credentials and locks the
             // custom option; web services only unlocks that option without choosing it.
-            if (_radDropDownList1.SelectedIndex == _radDropDownList1.FindStringExact("Object Model Connection"))
+            if (_connectionTypeDropDownList.SelectedIndex == _connectionTypeDropDownList.FindStringExact("Object Model Connection"))
             {
                 _isClientConnection = false;
                 _credentialsCurrentUserRadioButton.ToggleState = ToggleState.On;
                 _customCredentialsRadioButton.Enabled = false;
             }
-            if (_radDropDownList1.SelectedIndex == _radDropDownList1.FindStringExact("SharePoint Web Services Connection"))
+            if (_connectionTypeDropDownList.SelectedIndex == _connectionTypeDropDownList.FindStringExact("SharePoint Web Services Connection"))
             {
                 _isClientConnection = true;
                 _customCredentialsRadioButton.Enabled = true;

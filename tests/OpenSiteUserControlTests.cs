@@ -26,7 +26,7 @@ namespace OpenSiteUserControlTests
 
         private void Pick(string connection)
         {
-            var list = Child<RadDropDownList>("_radDropDownList1");
+            var list = Child<RadDropDownList>("_connectionTypeDropDownList");
             list.SelectedIndex = list.FindStringExact(connection);
         }
 
@@ -116,7 +116,7 @@ namespace OpenSiteUserControlTests
             };
 
             Assert.Equal("http://extranet/sites/sales", Child<RadTextBox>("_uriTextBox").Text);
-            Assert.Equal("SharePoint Web Services Connection", Child<RadDropDownList>("_radDropDownList1").Text);
+            Assert.Equal("SharePoint Web Services Connection", Child<RadDropDownList>("_connectionTypeDropDownList").Text);
             Assert.True(Child<RadRadioButton>("_customCredentialsRadioButton").IsChecked);
             Assert.True(Child<RadRadioButton>("_customCredentialsRadioButton").Enabled);
             Assert.False(Child<RadRadioButton>("_credentialsCurrentUserRadioButton").IsChecked);
@@ -136,7 +136,7 @@ namespace OpenSiteUserControlTests
 
             _control.SiteInfo = new QueryInfo { IsClientConnection = false };
 
-            Assert.Equal("Object Model Connection", Child<RadDropDownList>("_radDropDownList1").Text);
+            Assert.Equal("Object Model Connection", Child<RadDropDownList>("_connectionTypeDropDownList").Text);
             Assert.False(Child<RadRadioButton>("_customCredentialsRadioButton").Enabled);
         }
 
